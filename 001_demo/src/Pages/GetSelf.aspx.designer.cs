@@ -1,0 +1,10 @@
+namespace demo.Pages
+{
+    public partial class GetSelf
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::Water.Web.Controls.ObjectDataSource ObjectDataSource1;
+        protected global::Water.Web.Controls.Container Container1;
+        protected global::Water.Web.Controls.GridView GridView1;
+    }
+}

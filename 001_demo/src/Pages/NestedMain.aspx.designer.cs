@@ -1,0 +1,9 @@
+namespace demo.Pages
+{
+    public partial class NestedMain
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::Water.Web.Controls.ObjectDataSource ObjectDataSource1;
+        protected global::Water.Web.Controls.Container Container1;
+    }
+}

@@ -1,0 +1,7 @@
+namespace demo
+{
+    public partial class test
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,7 @@
+namespace Water.Web.Controls
+{
+    /// <summary>
+    /// Raised after a container has deleted a record.
+    /// </summary>
+    public delegate void ContainerDeletedEventHandler(object sender, ContainerDeletedEventArgs e);
+}

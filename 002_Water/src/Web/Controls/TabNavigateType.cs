@@ -1,0 +1,12 @@
+namespace Water.Web.Controls
+{
+    public enum TabNavigateType
+    {
+        /// <summary>
+        /// How a tab loads its content.
+        /// </summary>
+        Contain,
+        Iframe,
+        Ajax
+    }
+}
