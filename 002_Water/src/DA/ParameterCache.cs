@@ -23,10 +23,15 @@ namespace Water.DA
 				throw new ArgumentNullException("command");
 			if (database == null)
 				throw new ArgumentNullException("database");
-			// If the entry is not cached, the command's parameters are left untouched.
+			// If the entry is not cached, a copy of the command's parameters is stored and the
+			// command is left untouched.
 			if (IsParameterCached(database, command))
 			{
 				AddParametersFromCached(command, database);
+			}
+			else
+			{
+				AddParameterToCache(database.ConnectionString, command, CreateParameterCopy(command));
 			}
 		}
 

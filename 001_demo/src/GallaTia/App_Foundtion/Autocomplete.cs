@@ -7,8 +7,6 @@ using System.Web.Compilation;
 using System.Reflection;
 using System.Data.SqlClient;
 using Water.Architecture2.IDAL;
-using Water.Util.RowMapper;
-using Water.Data.SqlClient;
 using Water.Web;
 
 namespace GallaTia.App_Foundtion

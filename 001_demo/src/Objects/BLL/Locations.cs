@@ -1,8 +1,6 @@
 using Water.Architecture2.BLL;
 using demo.Objects.IDAL;
 using demo.Objects.Model;
-using Water.Data;
-using Water.Tree;
 
 namespace demo.Objects.BLL
 {   

@@ -1,8 +1,6 @@
 using System;
 using System.Xml.Serialization;
 using Water.Architecture2.Model;
-using Water.Validations;
-using Water.Data;
 
 namespace demo.Objects.Model
 {   

@@ -253,7 +253,7 @@ namespace Water.Architecture2.DAL
             }
             DbCommand comm = db.CreateSqlCommand(sql);
             CreateAnyDbParameter(whereFields, db, comm);
-            return (int)db.ExecuteScalar(comm) > 0;
+            return System.Convert.ToInt32(db.ExecuteScalar(comm)) > 0;
         }
 
         /// <summary>
@@ -279,7 +279,7 @@ namespace Water.Architecture2.DAL
             }
             DbCommand comm = db.CreateSqlCommand(sql);
             CreateEqualsDbParameter(fields, db, comm);
-            return (int)db.ExecuteScalar(comm) > 0;
+            return System.Convert.ToInt32(db.ExecuteScalar(comm)) > 0;
         }
 
         /// <summary>
@@ -560,7 +560,7 @@ namespace Water.Architecture2.DAL
                 {
                     whereClause = CreateAnyWhereClause(whereFields, db);
 
-                    cmdText = String.Format("DELETE {0} WHERE {1}"
+                    cmdText = String.Format("DELETE FROM {0} WHERE {1}"
                         , entity.Table
                         , whereClause);
 
@@ -616,7 +616,7 @@ namespace Water.Architecture2.DAL
                     whereClause = whereClauseSb.ToString();
                     whereClause = whereClause.Substring(0, whereClause.Length - 3);
 
-                    cmdText = String.Format("DELETE {0} WHERE {1}"
+                    cmdText = String.Format("DELETE FROM {0} WHERE {1}"
                         , entity.Table
                         , whereClause);
 

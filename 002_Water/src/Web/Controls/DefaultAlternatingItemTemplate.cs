@@ -2,8 +2,6 @@ using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
-using Water.Web.UI;
-using Water.Web.UI.WebControls;
 
 
 namespace Water.Web.Controls

@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
 using Water;
-using Water.Web.UI.Control;
 
 namespace Water.Web.Controls
 {

@@ -1,0 +1,11 @@
+DROP TABLE IF EXISTS countries;
+DROP TABLE IF EXISTS regions;
+DROP TABLE IF EXISTS sales;
+DROP TABLE IF EXISTS notes;
+CREATE TABLE regions (id INT PRIMARY KEY, name VARCHAR(50) COLLATE utf8mb4_bin);
+CREATE TABLE countries (id INT PRIMARY KEY, country_name VARCHAR(50), region_id INT);
+CREATE TABLE sales (region VARCHAR(10), quarter VARCHAR(2), year INT, amount INT, PRIMARY KEY (region, quarter));
+CREATE TABLE notes (id INT AUTO_INCREMENT PRIMARY KEY, title VARCHAR(50), body VARCHAR(200), stamp VARCHAR(20) DEFAULT 'db-default');
+INSERT INTO regions VALUES (1, 'Europe'), (2, 'Americas'), (3, 'Asia'), (4, 'Middle East and Africa');
+INSERT INTO countries VALUES (1, 'Germany', 1), (2, 'France', 1), (3, 'Canada', 2), (4, 'Japan', 3), (5, 'Nowhere', NULL);
+INSERT INTO sales VALUES ('North', 'Q1', 2024, 10), ('North', 'Q2', 2024, 20), ('South', 'Q1', 2024, 5), ('South', 'Q2', 2024, 7), ('South', 'Q3', 2024, 1);
