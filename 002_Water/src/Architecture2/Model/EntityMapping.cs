@@ -9,7 +9,6 @@ namespace Water.Architecture2.Model
     /// </summary>
     internal class EntityMapping
     {
-        private List<PropertyNode> propertyNodes = new List<PropertyNode>();
         private List<PropertyNode> refProertyNodes = new List<PropertyNode>();
         private Dictionary<string, string> propertieColumnsMap = new Dictionary<string, string>();
         private Dictionary<string, string> directPropertieColumnsMap = new Dictionary<string, string>();
@@ -34,7 +33,7 @@ namespace Water.Architecture2.Model
         /// </summary>
         internal string BaseQuerySql { get; set; }
 
-        internal List<PropertyNode> PropertyNodes { get { return propertyNodes; } }
+        internal List<PropertyNode> PropertyNodes { get; private set; }
         internal List<PropertyNode> RefProertyNodes { get { return refProertyNodes; } }
         /// <summary>
         /// Every named property (key, plain and ref) to its column.
@@ -67,11 +66,11 @@ namespace Water.Architecture2.Model
             ConnectionStringName = entityNode.ConnectionStringName;
             DefaultOrderByExpress = entityNode.DefaultOrderByExpress;
             Subquery = entityNode.Subquery;
+            PropertyNodes = entityNode.PropertyNodes;
 
             List<string> keys = new List<string>();
             foreach (PropertyNode node in entityNode.PropertyNodes)
             {
-                propertyNodes.Add(node);
                 if (node.NodeType == PropertyNodeType.RefProperty)
                 {
                     refProertyNodes.Add(node);
