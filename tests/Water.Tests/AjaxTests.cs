@@ -108,7 +108,7 @@ namespace Water.Tests
         [Fact]
         public void ConfigureAJAXResponseSendsUncachedUtf8Json()
         {
-            HeaderRecorder request = new HeaderRecorder();
+            WebRequest request = new WebRequest();
             HttpResponse response = new HttpContext(request).Response;
             ConfigureResponse.ConfigureAJAXResponse(response);
             response.Write("{}");
@@ -116,23 +116,6 @@ namespace Water.Tests
             Assert.Equal("application/json", request.Headers["Content-Type"]);
             Assert.Equal("utf-8", response.ContentEncoding.WebName);
             Assert.Equal("no-cache", request.Headers["Cache-Control"]);
-        }
-
-        private class HeaderRecorder : System.Web.Hosting.SimpleWorkerRequest
-        {
-            public Dictionary<string, string> Headers = new Dictionary<string, string>();
-
-            public HeaderRecorder() : base("/", Path.GetTempPath(), "ajax", "", new StringWriter()) { }
-
-            public override void SendKnownResponseHeader(int index, string value)
-            {
-                Headers[GetKnownResponseHeaderName(index)] = value;
-            }
-
-            public override void SendUnknownResponseHeader(string name, string value)
-            {
-                Headers[name] = value;
-            }
         }
     }
 }
