@@ -15,7 +15,7 @@ namespace Water.Tests
 {
     public class ControlTests
     {
-        private static DataTable Employees(params object[] rows)
+        internal static DataTable Employees(params object[] rows)
         {
             DataTable table = new DataTable();
             table.Columns.Add("NAME", typeof(string));
@@ -25,7 +25,7 @@ namespace Water.Tests
             return table;
         }
 
-        private static string RenderList(object data, System.Action<ListView> build)
+        internal static string RenderList(object data, System.Action<ListView> build)
         {
             return WebRequest.RenderPage((page, form) =>
             {
@@ -156,26 +156,14 @@ namespace Water.Tests
         [Fact]
         public void FieldHeadersComeFromTheirPrompts()
         {
-            string html = WebRequest.RenderPage((page, form) =>
+            string html = ControlTests.RenderList(ControlTests.Employees("Ann", 1m), list =>
             {
-                ListView list = new ListView { ID = "List" };
                 list.Columns.Add(new ImageField { HeaderPrompt = "regions.Name", DataImageUrlField = "NAME" });
                 list.Columns.Add(new BoundField { HeaderPrompt = "countries.country_name", DataField = "NAME" });
                 list.Columns.Add(new BoundField { HeaderPrompt = "regions.Name", HeaderText = "Given", DataField = "NAME" });
-                form.Controls.Add(list);
-                list.DataSource = Employees("Ann", 1m);
-                list.DataBind();
             });
 
             Assert.Matches(">Region name</th><th[^>]*>Country</th><th[^>]*>Given</th>", html);
-        }
-
-        private static DataTable Employees(string name, decimal salary)
-        {
-            DataTable table = new DataTable();
-            table.Columns.Add("NAME", typeof(string));
-            table.Rows.Add(name);
-            return table;
         }
     }
 }
