@@ -82,6 +82,7 @@ namespace Water.Tests
             public TestPage(Action<Page, HtmlForm> build)
             {
                 this.build = build;
+                AppRelativeVirtualPath = "~/test.aspx";
             }
 
             protected override void OnInit(EventArgs e)
