@@ -39,6 +39,15 @@ namespace Water.Tests
         public string CountryName { get; set; }
     }
 
+    public class MenuEntry : BaseEntity
+    {
+        public int Id { get; set; }
+        public int ParentId { get; set; }
+        public string Name { get; set; }
+        public string IsLeaf { get; set; }
+        public string Site { get; set; }
+    }
+
     public class Unmapped : BaseEntity
     {
     }
@@ -51,6 +60,7 @@ namespace Water.Tests
     public class CountryDAL : BaseDAL<Country> { }
     public class SaleDAL : BaseDAL<Sale> { }
     public class NoteDAL : BaseDAL<Note> { }
+    public class MenuEntryDAL : BaseDAL<MenuEntry> { }
     public class EuropeCountryDAL : BaseDAL<EuropeCountry> { }
     public class UnmappedDAL : BaseDAL<Unmapped> { }
     public class ScratchDAL : BaseDAL<Scratch> { }

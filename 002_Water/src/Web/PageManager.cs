@@ -4,6 +4,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 
 [assembly: WebResource("Water.Resources.Default.JS.jquery.js", "text/javascript")]
+[assembly: WebResource("Water.Resources.Default.JS.Accordion.jquery.accordion.js", "text/javascript")]
 [assembly: WebResource("Water.Resources.Default.JS.TabControl.TabControl.js", "text/javascript")]
 
 namespace Water.Web

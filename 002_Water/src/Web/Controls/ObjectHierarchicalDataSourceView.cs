@@ -162,7 +162,7 @@ namespace Water.Web.Controls
         /// </summary>
         private void ProcessRootParameters(WhereFields wheres)
         {
-            System.Collections.Specialized.OrderedDictionary values = this.RootParameters.GetValues(_context, _owner);
+            System.Collections.Specialized.IOrderedDictionary values = this.RootParameters.GetValues(_context, _owner);
             foreach (System.Collections.DictionaryEntry pd in values)
             {
                 wheres.Add(pd.Key.ToString(), OperatorType.Equals, pd.Value);
@@ -171,7 +171,7 @@ namespace Water.Web.Controls
 
         private void ProcessSelectParameters(WhereFields wheres)
         {
-            System.Collections.Specialized.OrderedDictionary values = this.SelectParameters.GetValues(_context, _owner);
+            System.Collections.Specialized.IOrderedDictionary values = this.SelectParameters.GetValues(_context, _owner);
             foreach (System.Collections.DictionaryEntry pd in values)
             {
                 wheres.Add(pd.Key.ToString(), OperatorType.Equals, pd.Value);
