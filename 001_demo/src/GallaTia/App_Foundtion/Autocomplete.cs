@@ -78,7 +78,7 @@ namespace GallaTia.App_Foundtion
             }
             else
             {
-                method = type.GetMethod(methodName);
+                method = type.GetMethod(methodName, Type.EmptyTypes);
                 returnObject = method.Invoke(entityObject, null);
                 if (returnObject is DataSet)
                 {

@@ -25,6 +25,11 @@ namespace Water.Architecture2.Model
         internal string DefaultOrderByExpress { get; private set; }
         internal bool Subquery { get; private set; }
         /// <summary>
+        /// The DAL class and its assembly, for BaseBLL.
+        /// </summary>
+        internal string DalClass { get; private set; }
+        internal string DalAssembly { get; private set; }
+        /// <summary>
         /// Key-property names joined with commas.
         /// </summary>
         internal string PrimaryKeys { get; private set; }
@@ -66,6 +71,8 @@ namespace Water.Architecture2.Model
             ConnectionStringName = entityNode.ConnectionStringName;
             DefaultOrderByExpress = entityNode.DefaultOrderByExpress;
             Subquery = entityNode.Subquery;
+            DalClass = entityNode.DalClass;
+            DalAssembly = entityNode.DalAssembly;
             PropertyNodes = entityNode.PropertyNodes;
 
             List<string> keys = new List<string>();

@@ -1,0 +1,15 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="GetSelf.aspx.cs" Inherits="demo.Pages.GetSelf" %>
+<!DOCTYPE html>
+<html>
+<head runat="server">
+    <title>Locations</title>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <water:ObjectDataSource ID="ObjectDataSource1" runat="server" TypeName="demo.Objects.BLL.Locations" SelectMethod="GetSelf" />
+        <water:Container ID="Container1" runat="server">
+            <water:GridView ID="GridView1" runat="server" DataSourceID="ObjectDataSource1" />
+        </water:Container>
+    </form>
+</body>
+</html>
