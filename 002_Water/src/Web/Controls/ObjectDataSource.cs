@@ -7,7 +7,7 @@ namespace Water.Web.Controls
 {
     /// <summary>
     /// 对象数据源：调用 TypeName 的 SelectMethod(WhereFields whereFields)，SelectParameters
-    /// 的每个参数是一个相等条件
+    /// 的每个参数（已在 InputParameters 中取值）是一个相等条件
     /// </summary>
     [ToolboxData("<{0}:ObjectDataSource runat=server></{0}:ObjectDataSource>")]
     public class ObjectDataSource : System.Web.UI.WebControls.ObjectDataSource
@@ -20,7 +20,7 @@ namespace Water.Web.Controls
         private void ObjectDataSource_Selecting(object sender, ObjectDataSourceSelectingEventArgs e)
         {
             WhereFields wheres = new WhereFields();
-            foreach (DictionaryEntry pd in this.SelectParameters.GetValues(this.Context, this))
+            foreach (DictionaryEntry pd in e.InputParameters)
             {
                 wheres.Add(pd.Key.ToString(), OperatorType.Equals, pd.Value);
             }
