@@ -110,6 +110,9 @@ namespace demo.Tests
             Assert.Equal("CA,DE", Countries(Get(query + "&limit=2")));
             Assert.Equal("BR,CA,DE,FR,JP", Countries(Get(query)));
             Assert.Equal("BR,CA,DE,FR,JP", Countries(Get(query + "&MethodName=GetAllToDataSet")));
+            // Only a DAL, and only its IBaseDAL methods, answer.
+            Assert.Throws<WebException>(() => Get(query + "&MethodName=GetDataBase"));
+            Assert.Throws<WebException>(() => Get(query.Replace("DAL.CountriesDAL", "Model.CountriesInfo") + "&MethodName=ToString"));
         }
 
         [Fact]

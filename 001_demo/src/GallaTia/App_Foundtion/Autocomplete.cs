@@ -31,6 +31,10 @@ namespace GallaTia.App_Foundtion
             string methodName = context.Request.QueryString["MethodName"];
 
             Type type = BuildManager.GetType(typeName, true, true);
+            // Only a data-access class is served, and only the methods of its IBaseDAL contract.
+            Type dalType = type.GetInterface(typeof(IBaseDAL<>).FullName);
+            if (dalType == null)
+                throw new HttpException(403, "Forbidden");
             MethodInfo method = null;
             string result = string.Empty;
 
@@ -78,7 +82,7 @@ namespace GallaTia.App_Foundtion
             }
             else
             {
-                method = type.GetMethod(methodName, Type.EmptyTypes);
+                method = dalType.GetMethod(methodName, Type.EmptyTypes);
                 returnObject = method.Invoke(entityObject, null);
                 if (returnObject is DataSet)
                 {
