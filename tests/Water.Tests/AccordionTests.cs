@@ -1,4 +1,6 @@
+using System.Linq;
 using System.Text.RegularExpressions;
+using System.Web.UI;
 using System.Web.UI.WebControls;
 using Water.Web.Controls;
 using Xunit;
@@ -8,7 +10,7 @@ namespace Water.Tests
     [Collection("Database")]
     public class AccordionTests
     {
-        private static string RenderMenu(System.Action<ObjectHierarchicalDataSource> source)
+        private static string RenderMenu(System.Action<ObjectHierarchicalDataSource> source, System.Action<Accordion> accordion = null)
         {
             string html = WebRequest.RenderPage((page, form) =>
             {
@@ -20,11 +22,14 @@ namespace Water.Tests
                 menu.SelectParameters.Add(new Parameter("Site", System.TypeCode.String, "a"));
                 source(menu);
                 form.Controls.Add(menu);
-                form.Controls.Add(new Accordion
+                Accordion menuAccordion = new Accordion
                 {
                     ID = "Menu", DataSourceID = "MenuSource", TextField = "Name", ValueField = "Id",
                     TextFormatString = "[{0}]", LeafTextFormatString = "{0} #{3}", LeafNavigateUrlFormatString = "page.aspx?id={3}"
-                });
+                };
+                if (accordion != null)
+                    accordion(menuAccordion);
+                form.Controls.Add(menuAccordion);
             });
             return Regex.Replace(html, ">\\s+<", "><");
         }
@@ -54,6 +59,31 @@ namespace Water.Tests
             Assert.Contains("jQuery(\"#Menu\").accordion();", html);
             Assert.Contains("Resources/Default/CSS/Accordion.css", html);
             Assert.Equal(2, Regex.Matches(html, "WebResource.axd").Count);
+        }
+
+        [Fact]
+        public void LeafFormatsApplyAloneAndTheTextIsEncoded()
+        {
+            string html = RenderMenu(menu => { menu.RootParentID = "0"; menu.SelectParameters[0].DefaultValue = "c"; }, accordion => accordion.TextFormatString = null);
+
+            Assert.Contains(Accordion(Header("<a href=\"page.aspx?id=9\" target=\"_blank\"  > Tea &amp; &lt;Cake&gt; #9</a>") + "</div>"), html);
+        }
+
+        [Fact]
+        public void AChildsPathAndParentFollowItsOwnNode()
+        {
+            IHierarchicalDataSource menu = new ObjectHierarchicalDataSource
+            {
+                TypeName = "Water.Tests.MenuEntryDAL", SelectMethod = "FindToDataSet",
+                DataIDField = "Id", DataParentIDField = "ParentId", IsLeafField = "IsLeaf", RootParentID = "0"
+            };
+            IHierarchicalEnumerable top = menu.GetHierarchicalView("").Select();
+            IHierarchyData home = top.GetHierarchyData(top.Cast<object>().First());
+            IHierarchicalEnumerable children = home.GetChildren();
+            IHierarchyData news = children.GetHierarchyData(children.Cast<object>().First());
+
+            Assert.Equal("/1/2", news.Path);
+            Assert.Equal("/1", news.GetParent().Path);
         }
 
         [Fact]

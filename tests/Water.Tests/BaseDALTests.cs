@@ -85,6 +85,17 @@ namespace Water.Tests
         public void GetMaxId()
         {
             Assert.Equal(4, new RegionDAL().GetMaxId());
+
+            NoteDAL notes = new NoteDAL();
+            notes.Delete(Where("Id", OperatorType.Greater, 0));
+            Assert.Equal(0, notes.GetMaxId());
+        }
+
+        [Fact]
+        public void FindByIDGivesTheRowOrNull()
+        {
+            Assert.Equal("Asia", new RegionDAL().FindByID(3).Name);
+            Assert.Null(new RegionDAL().FindByID(99));
         }
 
         [Fact]
@@ -152,6 +163,18 @@ namespace Water.Tests
             Assert.Equal(1m, Convert.ToDecimal(matrix.Select("REGION = 'South'").Single()["Q3"]));
 
             Assert.Equal(1, dal.GetMatrixCount(Where("Amount", OperatorType.Greater, 8), "QUARTER,YEAR", "REGION", "AMOUNT", SummaryType.Sum, quarters));
+
+            // A value with a quote, and the text "null", each still give a summed column.
+            DataTable odd = new DataTable();
+            odd.Columns.Add("QUARTER");
+            odd.Rows.Add("Q1");
+            odd.Rows.Add("Q'");
+            odd.Rows.Add("null");
+            matrix = new DataTable();
+            using (IDataReader reader = dal.FindMatrixToDataReader(null, "REGION", "QUARTER,YEAR", "REGION", "AMOUNT", SummaryType.Sum, odd.DefaultView))
+                matrix.Load(reader);
+            Assert.Equal(new[] { "REGION", "Q1", "Q'", "NULL" }, matrix.Columns.Cast<DataColumn>().Select(c => c.ColumnName));
+            Assert.Equal(10m, Convert.ToDecimal(matrix.Select("REGION = 'North'").Single()["Q1"]));
         }
 
         [Fact]

@@ -97,6 +97,9 @@ namespace Water.Tests
             Assert.Contains("PivotCaches.Create(1, \"B3:C\" & count2+3-1)", pivot);
             Assert.Contains("pvtTable.PivotFields(\"Name\").Orientation=1\n    pvtTable.PivotFields(\"Name\").Subtotals=Array(False", pivot);
             Assert.Contains("Excel.ActiveWorkbook.Charts.add", pivot);
+            // Without a header row the pivot source still ends at the last imported row.
+            sheet.CreateTableHeader = false;
+            Assert.Contains("PivotCaches.Create(1, \"B3:C\" & count2+3-1)", table.CreatePivotTable(sheet.Columns));
         }
 
         [Fact]

@@ -29,6 +29,12 @@ namespace Water.Tests
                 Assert.DoesNotContain(text, File.ReadAllText(file, Encoding.Unicode));
                 DESEncrypt.DecryptFile(file);
                 Assert.Equal(text, File.ReadAllText(file, Encoding.Unicode));
+
+                byte[] binary = { 0xFF, 0xFE, 0x00, 0xD8, 0x41 };
+                File.WriteAllBytes(file, binary);
+                DESEncrypt.EncryptFile(file);
+                DESEncrypt.DecryptFile(file);
+                Assert.Equal(binary, File.ReadAllBytes(file));
             }
             finally
             {
@@ -63,6 +69,10 @@ namespace Water.Tests
             Assert.Null(Configuration.GetAppSetting("NoSuchKey"));
             Assert.Throws<ArgumentNullException>(() => Configuration.GetAppSetting(""));
             Assert.Equal("WaterTest", Configuration.GetConnectionString().Name);
+
+            string exePath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Water.Tests.dll");
+            Assert.Equal("Water.DA.MySqlDatabase", Configuration.GetAppSetting(exePath, "MySqlConnector"));
+            Assert.Null(Configuration.GetAppSetting(exePath, "NoSuchKey"));
         }
 
         [Fact]

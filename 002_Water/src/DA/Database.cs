@@ -1321,18 +1321,21 @@ namespace Water.DA
                 string matriColumn = matrixColumnField.Substring(0, matrixColumnField.IndexOf(","));
                 string matrixColumnValue = row[0].ToString();
                 string matrisSql = string.Empty;
+                // A quote in the value is doubled in the column alias.
+                string matrixColumnAlias = matrixColumnValue.Replace("\"", "\"\"");
                 if (matrixColumnValue != "null")
                 {
-                    // With Sum, value X and value field AMT, this yields ",sum(CASE A1 WHEN  'X'
-                    // THEN AMT END ) AS \"X\"". summaryFun already carries the opening parenthesis
-                    // that the ") " here closes.
-                    matrisSql = ",{0}CASE {1} WHEN  '{2}' THEN {3} END ) AS \"{2}\"";
-                    matrisSql = string.Format(matrisSql, summaryFun, matriColumn, matrixColumnValue, valueField);
+                    // With Sum, the first row's value X and value field AMT, this yields
+                    // ",sum(CASE A1 WHEN  @MATRIXCOLUMN0 THEN AMT END ) AS \"X\"". summaryFun
+                    // already carries the opening parenthesis that the ") " here closes. The value
+                    // itself goes in as the parameter that AddMatrixParameters adds.
+                    matrisSql = ",{0}CASE {1} WHEN  {2} THEN {3} END ) AS \"{4}\"";
+                    matrisSql = string.Format(matrisSql, summaryFun, matriColumn, CreateParameterName("MATRIXCOLUMN" + matrixColumns.Table.Rows.IndexOf(row)), valueField, matrixColumnAlias);
                 }
                 else
                 {
-                    matrisSql = ",CASE {0} WHEN  {1} THEN {2} END  AS \"{3}\"";
-                    matrisSql = string.Format(matrisSql, matriColumn, matrixColumnValue, summaryFun, matrixColumnValue.ToUpper());
+                    matrisSql = ",{0}CASE {1} WHEN  {2} THEN {3} END ) AS \"{4}\"";
+                    matrisSql = string.Format(matrisSql, summaryFun, matriColumn, matrixColumnValue, valueField, matrixColumnAlias.ToUpper());
                 }
 
                 sbMatrixColumns.Append(matrisSql);
@@ -1343,6 +1346,19 @@ namespace Water.DA
             retSql = "SELECT {0}{1} FROM ({2}) M GROUP BY {0}";
             retSql = string.Format(retSql, groupField, matrixColumnsSql, sql);
             return retSql;
+        }
+
+        /// <summary>
+        /// 添加矩阵列的参数：每行第一列的值，按 CreateMatrixSql 写下的参数名
+        /// </summary>
+        /// <param name="command">执行 CreateMatrixSql 语句的命令</param>
+        /// <param name="matrixColumns">矩阵列</param>
+        public virtual void AddMatrixParameters(DbCommand command, DataView matrixColumns)
+        {
+            foreach (DataRow row in matrixColumns.Table.Rows)
+            {
+                AddInParameter(command, "MATRIXCOLUMN" + matrixColumns.Table.Rows.IndexOf(row), GetDbType(typeof(string)), row[0].ToString());
+            }
         }
 
         #endregion

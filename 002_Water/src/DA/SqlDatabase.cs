@@ -112,11 +112,11 @@ namespace Water.DA
                 case TypeCode.String:
                     return (int)SqlDbType.VarChar;
                 case TypeCode.UInt16:
-                    return (int)SqlDbType.SmallInt;
-                case TypeCode.UInt32:
                     return (int)SqlDbType.Int;
-                case TypeCode.UInt64:
+                case TypeCode.UInt32:
                     return (int)SqlDbType.BigInt;
+                case TypeCode.UInt64:
+                    return (int)SqlDbType.Decimal;
                 default:
                     if( type.Equals( Database.TypeOfByteArray ) )
                         return (int)SqlDbType.VarBinary;

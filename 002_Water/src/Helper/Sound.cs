@@ -12,6 +12,7 @@ namespace Helper
         private MediaElement _me = new MediaElement();
         private int _looptime = -1;
         private bool _loaded = false;
+        private bool _opened = false;
 		public bool IsPlaying = false;
         public MediaElement GetMediaElement()
         {
@@ -42,6 +43,7 @@ namespace Helper
 
         void _me_MediaOpened(object sender, RoutedEventArgs e)
         {
+            _opened = true;
             // -1 means no loop; a loop marker is only added when PlayInBackGround set a loop time
             // first.
             if (_looptime == -1) //No looptime
@@ -86,8 +88,9 @@ namespace Helper
 
         public void PlayInBackGround(int looptime)
         {
-            // Must be set before the media opens; the marker is only added in MediaOpened.
+            // Before the media opens, MediaOpened adds the marker; after it, the marker is added here.
             _looptime = looptime;
+            if (_opened) _me_MediaOpened(_me, null);
             Play();
 
         }

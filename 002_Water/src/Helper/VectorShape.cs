@@ -136,7 +136,9 @@ namespace Helper {
         /// <param name="value">width in pixels</param>
         public void setWidth(int value) {
             _width = value;
-            _vectorellipse.Width = value;
+            if (_vectorellipse != null) _vectorellipse.Width = value;
+            if (_vectorpath != null) _vectorpath.Width = value;
+            if (_vectorrectangle != null) _vectorrectangle.Width = value;
         }
 
         /// <summary>
@@ -145,7 +147,9 @@ namespace Helper {
         /// <param name="value">height in pixels</param>
         public void setHeight(int value) {
             _height = value;
-            _vectorellipse.Height = value;
+            if (_vectorellipse != null) _vectorellipse.Height = value;
+            if (_vectorpath != null) _vectorpath.Height = value;
+            if (_vectorrectangle != null) _vectorrectangle.Height = value;
         }
 
         /// <summary>

@@ -24,10 +24,12 @@ namespace Water.Log
 					EventLog.CreateEventSource(source, logName);
 				}
 
-				EventLog log = new EventLog();
-				log.Source = source;
-				// A null error throws here, after the source has already been created.
-				log.WriteEntry("类/页面:" + pageName + " 导致错误的应用程序或对象:" + error.Source + " 异常信息:" + error.Message);
+				using (EventLog log = new EventLog())
+				{
+					log.Source = source;
+					// A null error throws here, after the source has already been created.
+					log.WriteEntry("类/页面:" + pageName + " 导致错误的应用程序或对象:" + error.Source + " 异常信息:" + error.Message);
+				}
 			}
 		}
 

@@ -26,9 +26,8 @@ namespace Water.Security
                 byte[] rgbIV = Encoding.ASCII.GetBytes(iv.Substring(0, 8));
                 byte[] rgbKey = Encoding.ASCII.GetBytes(key.Substring(0, 8));
                 FileStream fileIn = new FileStream(filePath, FileMode.Open, FileAccess.Read);
-                StreamReader sr = new StreamReader(fileIn, EncodingMode);
-                string strFile = sr.ReadToEnd();
-                byte[] inputByteArray = EncodingMode.GetBytes(strFile);
+                byte[] inputByteArray = new byte[fileIn.Length];
+                fileIn.Read(inputByteArray, 0, inputByteArray.Length);
                 fileIn.Close();
                 FileStream fileOut = new FileStream(outPath, FileMode.Create, FileAccess.Write);
                 ICryptoTransform ct = descsp.CreateEncryptor(rgbKey, rgbIV);

@@ -65,7 +65,8 @@ namespace Water.Util
             fileMap.ExeConfigFilename = exePath + ".config";
 
             System.Configuration.Configuration config = ConfigurationManager.OpenMappedExeConfiguration(fileMap, ConfigurationUserLevel.PerUserRoamingAndLocal);
-            string url = config.AppSettings.Settings[name].Value.ToString();
+            KeyValueConfigurationElement setting = config.AppSettings.Settings[name];
+            string url = setting == null ? null : setting.Value;
 
             return url;
         }

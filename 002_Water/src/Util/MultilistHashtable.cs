@@ -57,8 +57,10 @@ namespace Water.Util
         /// <returns>可用于循环访问集合的一个 System.Collections.IEnumerator 实例。</returns>
         public IEnumerator GetEnumerator()
         {
-            Reset();
-            return (IEnumerator)this;
+            // Each enumeration gets its own position over the same entries.
+            MultilistHashtable enumerator = (MultilistHashtable)MemberwiseClone();
+            enumerator.Reset();
+            return (IEnumerator)enumerator;
         }
 
         /// <summary>

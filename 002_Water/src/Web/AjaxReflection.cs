@@ -49,9 +49,9 @@ namespace Water.Web
             }
             catch(Exception ex)
             {
-                // Every failure becomes a plain Exception carrying only the message, so the
-                // original type and stack trace are lost.
-                throw new Exception(ex.Message);
+                // Every failure becomes a plain Exception with the same message, and the original
+                // one as its inner exception.
+                throw new Exception(ex.Message, ex);
             }
         }
 
@@ -114,9 +114,9 @@ namespace Water.Web
                         { //.net 2.0以上版本仅支持
 
                             System.Type typeDefination = returnType2.GetGenericTypeDefinition();
-                            // The comparison is made on open generic definitions, so this branch
-                            // only matches when the declared type is List<T> itself.
-                            if (typeof(System.Collections.Generic.IList<>).IsAssignableFrom(typeDefination) || typeof(System.Collections.Generic.List<>).IsAssignableFrom(typeDefination))
+                            // Any generic type that can be enumerated, such as List<T>, IList<T> or
+                            // IEnumerable<T>, is written as an array.
+                            if (typeof(System.Collections.IEnumerable).IsAssignableFrom(returnType2))
                             {
                                 TResult = Util.Convert.ToArrayJSONStringFromGenercList(returnObject);
                             }

@@ -11,4 +11,4 @@ CREATE TABLE notes (id INT AUTO_INCREMENT PRIMARY KEY, title VARCHAR(50), body V
 INSERT INTO regions VALUES (1, 'Europe'), (2, 'Americas'), (3, 'Asia'), (4, 'Middle East and Africa');
 INSERT INTO countries VALUES (1, 'Germany', 1), (2, 'France', 1), (3, 'Canada', 2), (4, 'Japan', 3), (5, 'Nowhere', NULL);
 INSERT INTO sales VALUES ('North', 'Q1', 2024, 10), ('North', 'Q2', 2024, 20), ('South', 'Q1', 2024, 5), ('South', 'Q2', 2024, 7), ('South', 'Q3', 2024, 1);
-INSERT INTO menu VALUES (1, 0, 'Home', '0', 'a'), (2, 1, 'News', '1', 'a'), (3, 1, 'Mail', 'true', 'a'), (4, 0, 'Shop', 'false', 'a'), (5, 4, 'Cart', '1', 'a'), (6, 0, 'Other', '1', 'b'), (7, 4, 'Hidden', '1', 'b'), (8, 4, 'Orders', '0', 'a');
+INSERT INTO menu VALUES (1, 0, 'Home', '0', 'a'), (2, 1, 'News', '1', 'a'), (3, 1, 'Mail', 'true', 'a'), (4, 0, 'Shop', 'false', 'a'), (5, 4, 'Cart', '1', 'a'), (6, 0, 'Other', '1', 'b'), (7, 4, 'Hidden', '1', 'b'), (8, 4, 'Orders', '0', 'a'), (9, 0, 'Tea & <Cake>', '1', 'c');

@@ -326,7 +326,9 @@ namespace Water.Architecture2.DAL
                 , entity.PrimaryKeys
                 , entity.Table);
 
-            return (int)db.ExecuteScalar(CommandType.Text, sql);
+            // An empty table gives NULL, and so 0.
+            object maxId = db.ExecuteScalar(CommandType.Text, sql);
+            return maxId == DBNull.Value ? 0 : System.Convert.ToInt32(maxId);
         }
 
         /// <summary>
@@ -426,6 +428,7 @@ namespace Water.Architecture2.DAL
                 , matrixQuerySql);
             DbCommand comm = db.CreateSqlCommand(sql);
             CreateAnyDbParameter(whereFields, db, comm);
+            db.AddMatrixParameters(comm, matrixColumns);
             object objCount = db.ExecuteScalar(comm);
             int count;
             if (int.TryParse(objCount.ToString(), out  count))
@@ -1159,7 +1162,7 @@ namespace Water.Architecture2.DAL
             Hashtable fields = new Hashtable();
             fields.Add(entity.PrimaryKeys.ToUpper(), id);
             List<T> list = Find(fields);
-            return list[0];
+            return list.Count > 0 ? list[0] : null;
         }
 
         /// <summary>
@@ -1635,6 +1638,7 @@ namespace Water.Architecture2.DAL
             DbCommand comm = db.CreateSqlCommand(matrixQuerySql);
 
             CreateAnyDbParameter(whereFields, db, comm);
+            db.AddMatrixParameters(comm, matrixColumns);
 
             return db.ExecuteReader(comm);
         }
@@ -1674,6 +1678,7 @@ namespace Water.Architecture2.DAL
             DbCommand comm = db.CreateSqlCommand(sql);
 
             CreateAnyDbParameter(whereFields, db, comm);
+            db.AddMatrixParameters(comm, matrixColumns);
 
             return db.ExecuteReader(comm);
         }

@@ -87,10 +87,10 @@ namespace Water.Architecture2.EntityXML
                                         }
                                         else if (nodeName == "query-sql")
                                         {
-                                            // ReadString takes the text content, then newlines are
-                                            // removed and the ends trimmed. Carriage returns and
-                                            // tabs stay in the SQL.
-                                            entityNode.Sql = xmlReader.ReadString().Replace("\n", "").Trim();
+                                            // ReadString takes the text content, then each newline
+                                            // becomes a space and the ends are trimmed. Carriage
+                                            // returns and tabs stay in the SQL.
+                                            entityNode.Sql = xmlReader.ReadString().Replace("\n", " ").Trim();
                                         }
 
                                         break;

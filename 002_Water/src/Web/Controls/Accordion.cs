@@ -502,7 +502,8 @@ namespace Water.Web.Controls
                     }
 
                     node.ChildNodes.Add(childNode);
-                    if (!String.IsNullOrEmpty(TextFormatString) || !String.IsNullOrEmpty(NavigateUrlFormatString))
+                    if (!String.IsNullOrEmpty(TextFormatString) || !String.IsNullOrEmpty(NavigateUrlFormatString)
+                        || !String.IsNullOrEmpty(LeafTextFormatString) || !String.IsNullOrEmpty(LeafNavigateUrlFormatString))
                     {
                         object[] values = { childNode.Text,
                                             childNode.NavigateUrl,
@@ -594,9 +595,9 @@ namespace Water.Web.Controls
             {
                 string htmlText;
                 if (String.IsNullOrEmpty(node.NavigateUrl))
-                    htmlText = node.Text;
+                    htmlText = HttpUtility.HtmlEncode(node.Text);
                 else
-                    htmlText = @"<a href=""" + navigateUrl + @""" target=""" + target + @""" " + toolTip + @" > " + node.Text + "</a>";
+                    htmlText = @"<a href=""" + navigateUrl + @""" target=""" + target + @""" " + toolTip + @" > " + HttpUtility.HtmlEncode(node.Text) + "</a>";
 
 
                 string s1 = @"<div class=""accordion-item""><div class=""accordion-header""><img src=""" + HttpUtility.HtmlAttributeEncode(ResolveClientUrl(tiltImageUrl)) + @""" " + imageToolTip + @" />" + htmlText + @"</div>";
@@ -608,9 +609,9 @@ namespace Water.Web.Controls
             {
                 string htmlText;
                 if (String.IsNullOrEmpty(node.NavigateUrl))
-                    htmlText = node.Text;
+                    htmlText = HttpUtility.HtmlEncode(node.Text);
                 else
-                    htmlText = @"<div class=""accordion-menu-item""><img src=""" + HttpUtility.HtmlAttributeEncode(ResolveClientUrl(imageUrl)) + @""" " + imageToolTip + @" /><a href=""" + navigateUrl + @""" target=""" + target + @""" " + toolTip + @" > " + node.Text + "</a></div>";
+                    htmlText = @"<div class=""accordion-menu-item""><img src=""" + HttpUtility.HtmlAttributeEncode(ResolveClientUrl(imageUrl)) + @""" " + imageToolTip + @" /><a href=""" + navigateUrl + @""" target=""" + target + @""" " + toolTip + @" > " + HttpUtility.HtmlEncode(node.Text) + "</a></div>";
                 writer.Write(htmlText);
             }
 

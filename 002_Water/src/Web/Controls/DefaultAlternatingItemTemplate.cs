@@ -10,6 +10,7 @@ namespace Water.Web.Controls
     {
         private ListView parent;
         private int rowIndex;
+        private DataControlRowState state;
         public DefaultAlternatingItemTemplate(ListView listView)
         {
             parent = listView;
@@ -30,7 +31,7 @@ namespace Water.Web.Controls
             TableRow row = new TableRow();
             int cellIndex = 0;
 
-            DataControlRowState state = DataControlRowState.Alternate;
+            state = DataControlRowState.Alternate;
             if (rowIndex == parent.EditIndex) state = DataControlRowState.Edit;
             // Selected is checked after Edit, so it wins when both indexes match: EditIndex 3 and
             // SelectedIndex 3 give Selected.
@@ -60,7 +61,7 @@ namespace Water.Web.Controls
             int cellIndex = int.Parse(cell.Attributes["axis"]);
             ListViewCellDataBoundEventArgs cdbe;
             cdbe = new ListViewCellDataBoundEventArgs(cell, cellIndex, rowIndex,
-                DataControlCellType.DataCell, DataControlRowState.Alternate);
+                DataControlCellType.DataCell, state);
             parent.OnCellDataBound(cdbe);
         }
     }

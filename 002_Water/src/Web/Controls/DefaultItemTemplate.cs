@@ -9,6 +9,7 @@ namespace Water.Web.Controls
     {
         private ListView parent;
         private int rowIndex;
+        private DataControlRowState state;
         public DefaultItemTemplate(ListView listView)
         {
             parent = listView;
@@ -29,7 +30,7 @@ namespace Water.Web.Controls
             TableRow row = new TableRow();
             int cellIndex = 0;
 
-            DataControlRowState state = DataControlRowState.Normal;
+            state = DataControlRowState.Normal;
             if (rowIndex == parent.EditIndex) state = DataControlRowState.Edit;
             // Selected is checked after Edit, so it wins when both indexes match: EditIndex 2 and
             // SelectedIndex 2 give Selected.
@@ -60,7 +61,7 @@ namespace Water.Web.Controls
             int cellIndex = int.Parse(cell.Attributes["axis"]);
             ListViewCellDataBoundEventArgs cdbe;
             cdbe = new ListViewCellDataBoundEventArgs(cell, cellIndex, rowIndex,
-                DataControlCellType.DataCell, DataControlRowState.Normal);
+                DataControlCellType.DataCell, state);
             parent.OnCellDataBound(cdbe);
         }
     }

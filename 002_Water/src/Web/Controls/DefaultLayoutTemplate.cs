@@ -142,6 +142,7 @@ namespace Water.Web.Controls
 
             List<DataControlField> additionFields = new List<DataControlField>();
             List<DataControlField> deleteFields = new List<DataControlField>();
+            Dictionary<DataControlField, DataControlField> matrixFields = new Dictionary<DataControlField, DataControlField>();
 
             foreach (DataControlField item in parent.Columns)
             {
@@ -174,15 +175,17 @@ namespace Water.Web.Controls
                             field.ShowHeader = field0.ShowHeader;
                             field.Visible = field0.Visible;
                             additionFields.Add(field);
+                            matrixFields.Add(field, item);
                         }
                         deleteFields.Add(item);
                     }
                 }
             }
 
+            // Each expanded column takes the place of its matrix field, in order.
             foreach (DataControlField item in additionFields)
             {
-                parent.Columns.Add(item);
+                parent.Columns.Insert(parent.Columns.IndexOf(matrixFields[item]), item);
             }
             foreach (DataControlField item in deleteFields)
             {

@@ -132,7 +132,7 @@ namespace Water.Web.Controls {
         private IHierarchicalEnumerable GetChildrenHelp() {
             EnsureGetChildren();
             if (childItems.Tables[0].DefaultView.Count > 0)
-                return new ObjectHierarchicalDataCollection(dataIDField, dataParentIDField, isLeafField, parentPath, childItems, typeInstance, method, _context, _owner, _selectParameters, _rootParameters);
+                return new ObjectHierarchicalDataCollection(dataIDField, dataParentIDField, isLeafField, Path, childItems, typeInstance, method, _context, _owner, _selectParameters, _rootParameters);
             return null;
         }
 

@@ -230,15 +230,15 @@ namespace Water.Web.Controls.Office.Excel.Util
 			string dataRange=s1+":"+s2;
 			StringBuilder sb=new StringBuilder();
 			sb.Append("\nWith Excel.ActiveSheet");
-			// With a header row, the source range ends one row earlier, at count + row - 1.
-			// Without a header row it ends at count + row.
+			// The source range ends at count + row - 1, the last imported row, with or without a
+			// header row.
 			if(this.sheet.CreateTableHeader)
 			{
 				sb.Append("\nSet pvtTable = \tExcel.ActiveWorkbook.PivotCaches.Create(1, \""+dataRange+"\" & "+this.VarCount+"+"+this.Row+"-1).CreatePivotTable(\"\")\n");
 			}
 			else
 			{
-				sb.Append("\nSet pvtTable = \tExcel.ActiveWorkbook.PivotCaches.Create(1, \""+dataRange+"\" & "+this.VarCount+"+"+this.Row+").CreatePivotTable(\"\")\n");
+				sb.Append("\nSet pvtTable = \tExcel.ActiveWorkbook.PivotCaches.Create(1, \""+dataRange+"\" & "+this.VarCount+"+"+this.Row+"-1).CreatePivotTable(\"\")\n");
 			}
 			sb.Append("pvtTable.SmallGrid = False\n");
 			PivotFields(columns, sb);
