@@ -62,9 +62,9 @@ namespace Water.Log
 		{
 			// Uses the current request's path and its last unhandled error, so this only works
 			// within a request after an error.
-			string f = HttpContext.Current.Request.CurrentExecutionFilePath;
+			string pageName = HttpContext.Current.Request.CurrentExecutionFilePath;
 			Exception error = HttpContext.Current.Error;
-			WriteEventLog(error, f);
+			WriteEventLog(error, pageName);
 		}
 		[Obsolete]
 		/// <summary>
@@ -72,9 +72,9 @@ namespace Water.Log
 		/// </summary>
 		public static void WriteWaterPageEventLog()
 		{
-			string f = HttpContext.Current.Request.CurrentExecutionFilePath;
+			string pageName = HttpContext.Current.Request.CurrentExecutionFilePath;
 			Exception error = HttpContext.Current.Error;
-			WriteEventLog(error, f);
+			WriteEventLog(error, pageName);
 
 		}
 	}

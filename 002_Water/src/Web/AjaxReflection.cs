@@ -62,19 +62,19 @@ namespace Water.Web
         public static string InvokeMethod(object target, System.Reflection.MethodInfo methodInfo, object[] parameters, ReturnType returnType)
         {
             object returnObject=null;
-            string TResult;
+            string result;
             try
             {
                 returnObject = methodInfo.Invoke(target, parameters);
-                Type returnType2 = methodInfo.ReturnType;
+                Type methodReturnType = methodInfo.ReturnType;
                 switch (returnType)
                 {
                     case ReturnType.OnlyValue:
                         // String and decimal are accepted by their runtime type in addition to
                         // value types.
-                        if (returnType2.IsPrimitive || returnType2.IsValueType || returnType2.IsEnum || returnObject is decimal || returnObject is string)
+                        if (methodReturnType.IsPrimitive || methodReturnType.IsValueType || methodReturnType.IsEnum || returnObject is decimal || returnObject is string)
                         {
-                            TResult = Util.Convert.ToStringFromPrimitive(returnObject);
+                            result = Util.Convert.ToStringFromPrimitive(returnObject);
                         }
                         else
                         {
@@ -84,7 +84,7 @@ namespace Water.Web
                     case ReturnType.Array:
                         if (returnObject is System.Collections.IEnumerable && !(returnObject is string))
                         {
-                            TResult = Util.Convert.ToArrayStringFromEnumerable((System.Collections.IEnumerable)returnObject);
+                            result = Util.Convert.ToArrayStringFromEnumerable((System.Collections.IEnumerable)returnObject);
                             
                         }
                         else
@@ -95,11 +95,11 @@ namespace Water.Web
                     case ReturnType.JSON:
                         if (returnObject is System.Collections.IDictionary)
                         {
-                            TResult = Util.Convert.ToJSONStringFromDictionary((System.Collections.IDictionary)returnObject);
+                            result = Util.Convert.ToJSONStringFromDictionary((System.Collections.IDictionary)returnObject);
                         }
-                        else if (returnType2.IsClass || returnObject!=null )
+                        else if (methodReturnType.IsClass || returnObject!=null )
                         {
-                            TResult = Util.Convert.ToJSONStringFromCustomObect(returnObject);
+                            result = Util.Convert.ToJSONStringFromCustomObect(returnObject);
                         }
                         else
                         {
@@ -110,15 +110,15 @@ namespace Water.Web
                         // This checks the declared return type, not the runtime value, so a method
                         // declared as object that returns a list goes to the DataSet branches
                         // instead.
-                        if (returnType2.IsGenericType )
+                        if (methodReturnType.IsGenericType )
                         { //.net 2.0以上版本仅支持
 
-                            System.Type typeDefination = returnType2.GetGenericTypeDefinition();
+                            System.Type typeDefination = methodReturnType.GetGenericTypeDefinition();
                             // Any generic type that can be enumerated, such as List<T>, IList<T> or
                             // IEnumerable<T>, is written as an array.
-                            if (typeof(System.Collections.IEnumerable).IsAssignableFrom(returnType2))
+                            if (typeof(System.Collections.IEnumerable).IsAssignableFrom(methodReturnType))
                             {
-                                TResult = Util.Convert.ToArrayJSONStringFromGenercList(returnObject);
+                                result = Util.Convert.ToArrayJSONStringFromGenercList(returnObject);
                             }
                             else
                             {
@@ -128,15 +128,15 @@ namespace Water.Web
                         }
                         else if (returnObject is System.Data.DataSet)
                         {
-                            TResult = Util.Convert.ToJSONStringFromDataSet((System.Data.DataSet)returnObject);
+                            result = Util.Convert.ToJSONStringFromDataSet((System.Data.DataSet)returnObject);
                         }
                         else if (returnObject is System.Data.IDataReader)
                         {
-                            TResult = Util.Convert.ToJSONStringFromDataReader((System.Data.IDataReader)returnObject);
+                            result = Util.Convert.ToJSONStringFromDataReader((System.Data.IDataReader)returnObject);
                         }
                         else if (returnObject is System.Data.DataTable)
                         {
-                            TResult = Util.Convert.ToJSONStringFromDataTable((System.Data.DataTable)returnObject);
+                            result = Util.Convert.ToJSONStringFromDataTable((System.Data.DataTable)returnObject);
                         }
                         else
                         {
@@ -146,15 +146,15 @@ namespace Water.Web
                     case ReturnType.ArrayInArray:
                         if (returnObject is System.Data.DataSet)
                         {
-                            TResult = Util.Convert.ToArrayStringFromDataSet((System.Data.DataSet)returnObject);
+                            result = Util.Convert.ToArrayStringFromDataSet((System.Data.DataSet)returnObject);
                         }
                         else if (returnObject is System.Data.IDataReader)
                         {
-                            TResult = Util.Convert.ToArrayStringFromDataReader((System.Data.IDataReader)returnObject);
+                            result = Util.Convert.ToArrayStringFromDataReader((System.Data.IDataReader)returnObject);
                         }
                         else if (returnObject is System.Data.DataTable)
                         {
-                            TResult = Util.Convert.ToArrayStringFromDataTable((System.Data.DataTable)returnObject);
+                            result = Util.Convert.ToArrayStringFromDataTable((System.Data.DataTable)returnObject);
                         }
                         else
                         {
@@ -179,7 +179,7 @@ namespace Water.Web
                     throw tie;
                 }
             }
-            return TResult;
+            return result;
         }
 	}
 }

@@ -45,12 +45,12 @@ namespace Water.Web.Controls
         {
             get
             {
-                var b = (string)ViewState["TextFormatString"];
-                if (b == null)
+                var viewStateValue = (string)ViewState["TextFormatString"];
+                if (viewStateValue == null)
                 {
                     return String.Empty;
                 }
-                return b;
+                return viewStateValue;
             }
             set
             {
@@ -66,12 +66,12 @@ namespace Water.Web.Controls
         {
             get
             {
-                var b = (string)ViewState["NavigateUrlFormatString"];
-                if (b == null)
+                var viewStateValue = (string)ViewState["NavigateUrlFormatString"];
+                if (viewStateValue == null)
                 {
                     return String.Empty;
                 }
-                return b;
+                return viewStateValue;
             }
             set
             {
@@ -87,12 +87,12 @@ namespace Water.Web.Controls
         {
             get
             {
-                var b = (string)ViewState["LeafTextFormatString"];
-                if (b == null)
+                var viewStateValue = (string)ViewState["LeafTextFormatString"];
+                if (viewStateValue == null)
                 {
                     return String.Empty;
                 }
-                return b;
+                return viewStateValue;
             }
             set
             {
@@ -108,12 +108,12 @@ namespace Water.Web.Controls
         {
             get
             {
-                var b = (string)ViewState["LeafNavigateUrlFormatString"];
-                if (b == null)
+                var viewStateValue = (string)ViewState["LeafNavigateUrlFormatString"];
+                if (viewStateValue == null)
                 {
                     return String.Empty;
                 }
-                return b;
+                return viewStateValue;
             }
             set
             {
@@ -129,12 +129,12 @@ namespace Water.Web.Controls
         {
             get
             {
-                var b = (string)ViewState["ImageToolTipField"];
-                if (b == null)
+                var viewStateValue = (string)ViewState["ImageToolTipField"];
+                if (viewStateValue == null)
                 {
                     return String.Empty;
                 }
-                return b;
+                return viewStateValue;
             }
             set
             {
@@ -150,12 +150,12 @@ namespace Water.Web.Controls
         {
             get
             {
-                var b = (string)ViewState["ImageUrlField"];
-                if (b == null)
+                var viewStateValue = (string)ViewState["ImageUrlField"];
+                if (viewStateValue == null)
                 {
                     return String.Empty;
                 }
-                return b;
+                return viewStateValue;
             }
             set
             {
@@ -171,12 +171,12 @@ namespace Water.Web.Controls
         {
             get
             {
-                var b = (string)ViewState["NavigateUrlField"];
-                if (b == null)
+                var viewStateValue = (string)ViewState["NavigateUrlField"];
+                if (viewStateValue == null)
                 {
                     return String.Empty;
                 }
-                return b;
+                return viewStateValue;
             }
             set
             {
@@ -192,12 +192,12 @@ namespace Water.Web.Controls
         {
             get
             {
-                var b = (string)ViewState["TargetField"];
-                if (b == null)
+                var viewStateValue = (string)ViewState["TargetField"];
+                if (viewStateValue == null)
                 {
                     return String.Empty;
                 }
-                return b;
+                return viewStateValue;
             }
             set
             {
@@ -213,12 +213,12 @@ namespace Water.Web.Controls
         {
             get
             {
-                var b = (string)ViewState["TextField"];
-                if (b == null)
+                var viewStateValue = (string)ViewState["TextField"];
+                if (viewStateValue == null)
                 {
                     return String.Empty;
                 }
-                return b;
+                return viewStateValue;
             }
             set
             {
@@ -234,12 +234,12 @@ namespace Water.Web.Controls
         {
             get
             {
-                var b = (string)ViewState["ToolTipField"];
-                if (b == null)
+                var viewStateValue = (string)ViewState["ToolTipField"];
+                if (viewStateValue == null)
                 {
                     return String.Empty;
                 }
-                return b;
+                return viewStateValue;
             }
             set
             {
@@ -255,12 +255,12 @@ namespace Water.Web.Controls
         {
             get
             {
-                var b = (string)ViewState["ValueField"];
-                if (b == null)
+                var viewStateValue = (string)ViewState["ValueField"];
+                if (viewStateValue == null)
                 {
                     return String.Empty;
                 }
-                return b;
+                return viewStateValue;
             }
             set
             {

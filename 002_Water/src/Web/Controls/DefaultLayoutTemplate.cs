@@ -148,8 +148,8 @@ namespace Water.Web.Controls
             {
                 if (item is BoundField)
                 {
-                    BoundField field0 = (item as BoundField);
-                    if (field0.MatrixColumn)
+                    BoundField matrixColumnField = (item as BoundField);
+                    if (matrixColumnField.MatrixColumn)
                     {
                         foreach (DataRow subitem in parent.MatrixColumns.Table.Rows)
                         {
@@ -158,22 +158,22 @@ namespace Water.Web.Controls
                             BoundField field = new BoundField();
                             field.DataField = itemValue;
                             field.HeaderText = itemValue;
-                            field.HeaderStyle.CopyFrom(field0.HeaderStyle);
-                            field.ItemStyle.CopyFrom(field0.ItemStyle);
-                            field.FooterStyle.CopyFrom(field0.FooterStyle);
-                            field.SummaryFunction = field0.SummaryFunction;
-                            field.NullDisplayText = field0.NullDisplayText;
-                            field.HeaderImageUrl = field0.HeaderImageUrl;
-                            field.AccessibleHeaderText = field0.AccessibleHeaderText;
-                            field.ApplyFormatInEditMode = field0.ApplyFormatInEditMode;
-                            field.ControlStyle.CopyFrom(field0.ControlStyle);
-                            field.ConvertEmptyStringToNull = field0.ConvertEmptyStringToNull;
-                            field.DataFormatString = field0.DataFormatString;
-                            field.HtmlEncode = field0.HtmlEncode;
-                            field.HtmlEncodeFormatString = field0.HtmlEncodeFormatString;
-                            field.ReadOnly = field0.ReadOnly;
-                            field.ShowHeader = field0.ShowHeader;
-                            field.Visible = field0.Visible;
+                            field.HeaderStyle.CopyFrom(matrixColumnField.HeaderStyle);
+                            field.ItemStyle.CopyFrom(matrixColumnField.ItemStyle);
+                            field.FooterStyle.CopyFrom(matrixColumnField.FooterStyle);
+                            field.SummaryFunction = matrixColumnField.SummaryFunction;
+                            field.NullDisplayText = matrixColumnField.NullDisplayText;
+                            field.HeaderImageUrl = matrixColumnField.HeaderImageUrl;
+                            field.AccessibleHeaderText = matrixColumnField.AccessibleHeaderText;
+                            field.ApplyFormatInEditMode = matrixColumnField.ApplyFormatInEditMode;
+                            field.ControlStyle.CopyFrom(matrixColumnField.ControlStyle);
+                            field.ConvertEmptyStringToNull = matrixColumnField.ConvertEmptyStringToNull;
+                            field.DataFormatString = matrixColumnField.DataFormatString;
+                            field.HtmlEncode = matrixColumnField.HtmlEncode;
+                            field.HtmlEncodeFormatString = matrixColumnField.HtmlEncodeFormatString;
+                            field.ReadOnly = matrixColumnField.ReadOnly;
+                            field.ShowHeader = matrixColumnField.ShowHeader;
+                            field.Visible = matrixColumnField.Visible;
                             additionFields.Add(field);
                             matrixFields.Add(field, item);
                         }
@@ -333,10 +333,10 @@ namespace Water.Web.Controls
 
         protected override Control ItemPlaceholder()
         {
-            Label table = new Label();
-            table.Text = Water.Resources.Globalize.MessageResource.NoDataFound;
+            Label label = new Label();
+            label.Text = Water.Resources.Globalize.MessageResource.NoDataFound;
 
-            return table;
+            return label;
         }
     }
 

@@ -73,7 +73,7 @@ namespace Water.Web.Controls {
             int index = parentPath.LastIndexOf('/');
             // A path with no slash is taken as having no parent.
             if (index > -1) {
-                string parentPath1 = parentPath.Substring(0, index);
+                string grandparentPath = parentPath.Substring(0, index);
                 WhereFields wheres = new WhereFields();
                 // The parent is the row whose ID equals this row's parent ID, narrowed further by
                 // the select parameters.
@@ -84,7 +84,7 @@ namespace Water.Web.Controls {
                 // Only the first matching row is used; if there are duplicate IDs, the rest are
                 // ignored.
                 if (items.Tables[0].DefaultView.Count > 0)
-                    return new ObjectHierarchyData(dataIDField, dataParentIDField, isLeafField, parentPath1, items.Tables[0].DefaultView[0], typeInstance, method, _context, _owner, _selectParameters, _rootParameters);
+                    return new ObjectHierarchyData(dataIDField, dataParentIDField, isLeafField, grandparentPath, items.Tables[0].DefaultView[0], typeInstance, method, _context, _owner, _selectParameters, _rootParameters);
                 return null;
             }
             else

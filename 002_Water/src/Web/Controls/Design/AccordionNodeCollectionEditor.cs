@@ -18,9 +18,9 @@ namespace Water.Web.Controls.Design
         public override object EditValue(ITypeDescriptorContext context, IServiceProvider provider, object value)
         {
             IDesignerHost host = (IDesignerHost)context.GetService(typeof(IDesignerHost));
-            Accordion a = (Accordion)context.Instance;
+            Accordion accordion = (Accordion)context.Instance;
 
-            AccordionControlDesigner accordionDesigner = (AccordionControlDesigner)host.GetDesigner(a);
+            AccordionControlDesigner accordionDesigner = (AccordionControlDesigner)host.GetDesigner(accordion);
 
             accordionDesigner.InvokeTreeNodeCollectionEditor();
 

@@ -223,11 +223,11 @@ namespace Water.Web.Controls.Office.Excel.Util
 
 		public string CreatePivotTable(ColumnItemCollection columns)
 		{
-			string s1=Util.GetCellCharacterName(this.Row, this.Col);
+			string firstCell=Util.GetCellCharacterName(this.Row, this.Col);
 			// The last column is derived from the sheet's column count. For example, Col 2 with 4
 			// columns ends at column E.
-			string s2=Util.GetColumnCharacterName(this.Col+this.sheet.Columns.Count()-1);
-			string dataRange=s1+":"+s2;
+			string lastColumn=Util.GetColumnCharacterName(this.Col+this.sheet.Columns.Count()-1);
+			string dataRange=firstCell+":"+lastColumn;
 			StringBuilder sb=new StringBuilder();
 			sb.Append("\nWith Excel.ActiveSheet");
 			// The source range ends at count + row - 1, the last imported row, with or without a
