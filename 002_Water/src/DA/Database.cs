@@ -609,9 +609,9 @@ namespace Water.DA
             try
             {
                 // The connection is not opened here. DbDataAdapter.Fill opens a closed connection
-                // and closes it again when done. conn keeps the same object so the catch block can
-                // reach it.
-                using (DbConnection cn = conn = CreateConnection())
+                // and closes it again when done. conn is assigned in the using header so the catch
+                // block can reach it.
+                using (conn = CreateConnection())
                 {
                     PrepareCommand(command, conn);
                     DbDataAdapter adapter = dbProviderFactory.CreateDataAdapter();
@@ -714,9 +714,8 @@ namespace Water.DA
                 // TableDirect is never sent to the provider. The name is placed after "select *
                 // from " as written and run as Text, so it has to read as a valid FROM target in
                 // the provider's SQL.
-                string cmdText = "select * from " + commandText;
                 cmd.CommandType = CommandType.Text;
-                cmd.CommandText = cmdText;
+                cmd.CommandText = "select * from " + commandText;
             }
             return cmd;
         }

@@ -39,7 +39,7 @@ namespace Water.DA
 		{
 			// Callers receive clones, so changing parameter values on one command never alters the
 			// cached array.
-			IDataParameter[] newParameters = GetCachedParameter(database.ConnectionString, command) as IDataParameter[];
+			IDataParameter[] newParameters = GetCachedParameter(database.ConnectionString, command);
 			foreach (IDataParameter newParameter in newParameters)
 			{
 				command.Parameters.Add(newParameter);
@@ -90,8 +90,7 @@ namespace Water.DA
 		private static System.Data.IDataParameter[] CreateParameterCopy(System.Data.Common.DbCommand command)
 		{
 			System.Data.IDataParameterCollection collection = command.Parameters;
-			int num = collection.Count;
-			System.Data.IDataParameter[] parameterCopy = new System.Data.IDataParameter[num];
+			System.Data.IDataParameter[] parameterCopy = new System.Data.IDataParameter[collection.Count];
 			collection.CopyTo(parameterCopy, 0);
 			return CloneParameters(parameterCopy);
 		}

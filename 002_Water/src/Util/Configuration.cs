@@ -17,9 +17,7 @@ namespace Water.Util
         {
             if (string.IsNullOrEmpty(name))
                 throw new ArgumentNullException("name", "根据ConnectionString的名称得到ConnectionString时ConnectionString的名称出现错误");
-            ConnectionStringSettings connectionString = ConfigurationManager.ConnectionStrings[name];
-
-            return connectionString;
+            return ConfigurationManager.ConnectionStrings[name];
         }
 
         /// <summary>   
@@ -28,9 +26,7 @@ namespace Water.Util
         /// <returns>数据库连接串对象</returns>   
         public static ConnectionStringSettings GetConnectionString()
         {
-            ConnectionStringSettings connectionString = ConfigurationManager.ConnectionStrings[1];
-
-            return connectionString;
+            return ConfigurationManager.ConnectionStrings[1];
         }
 
         /// <summary>
@@ -43,9 +39,7 @@ namespace Water.Util
             if (string.IsNullOrEmpty(name))
                 throw new ArgumentNullException("name", "根据AppSetting的Name得到其Value时出现错误");
 
-            string value = ConfigurationManager.AppSettings[name];
-
-            return value;
+            return ConfigurationManager.AppSettings[name];
         }
 
         /// <summary>
@@ -66,9 +60,7 @@ namespace Water.Util
 
             System.Configuration.Configuration config = ConfigurationManager.OpenMappedExeConfiguration(fileMap, ConfigurationUserLevel.PerUserRoamingAndLocal);
             KeyValueConfigurationElement setting = config.AppSettings.Settings[name];
-            string url = setting == null ? null : setting.Value;
-
-            return url;
+            return setting == null ? null : setting.Value;
         }
     }
 }

@@ -60,7 +60,7 @@ namespace Water.Util
             // Each enumeration gets its own position over the same entries.
             MultilistHashtable enumerator = (MultilistHashtable)MemberwiseClone();
             enumerator.Reset();
-            return (IEnumerator)enumerator;
+            return enumerator;
         }
 
         /// <summary>

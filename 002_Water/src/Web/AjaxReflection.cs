@@ -34,7 +34,6 @@ namespace Water.Web
                     object[] objAttributes = methodInfo.GetCustomAttributes(typeof(Water.Web.AjaxMethodAttribute), true);
                     if(objAttributes.Length >0)
                     {
-                        AjaxMethodAttribute attri = (AjaxMethodAttribute)objAttributes[0];
                         return methodInfo;
                     }
                     else
@@ -113,7 +112,6 @@ namespace Water.Web
                         if (methodReturnType.IsGenericType )
                         { //.net 2.0以上版本仅支持
 
-                            System.Type typeDefination = methodReturnType.GetGenericTypeDefinition();
                             // Any generic type that can be enumerated, such as List<T>, IList<T> or
                             // IEnumerable<T>, is written as an array.
                             if (typeof(System.Collections.IEnumerable).IsAssignableFrom(methodReturnType))

@@ -600,8 +600,7 @@ namespace Water.Web.Controls
                     htmlText = @"<a href=""" + navigateUrl + @""" target=""" + target + @""" " + toolTip + @" > " + HttpUtility.HtmlEncode(node.Text) + "</a>";
 
 
-                string s1 = @"<div class=""accordion-item""><div class=""accordion-header""><img src=""" + HttpUtility.HtmlAttributeEncode(ResolveClientUrl(tiltImageUrl)) + @""" " + imageToolTip + @" />" + htmlText + @"</div>";
-                writer.Write(s1);
+                writer.Write(@"<div class=""accordion-item""><div class=""accordion-header""><img src=""" + HttpUtility.HtmlAttributeEncode(ResolveClientUrl(tiltImageUrl)) + @""" " + imageToolTip + @" />" + htmlText + @"</div>");
                 if (hasChildern)
                     writer.Write(@"<div class=""accordion-content"" >");
             }
@@ -637,8 +636,7 @@ namespace Water.Web.Controls
 
         private string ToKeyValue()
         {
-            string s = "";
-            s += JSON.JSONSettingUtil.ToKeyValue(ht);
+            string s = JSON.JSONSettingUtil.ToKeyValue(ht);
             if (string.IsNullOrEmpty(s)) return "";
             return "{" + s + "}";
         }

@@ -59,8 +59,7 @@ namespace Water.Web.Controls
         {
             DataControlFieldCell cell = (DataControlFieldCell)sender;
             int cellIndex = int.Parse(cell.Attributes["axis"]);
-            ListViewCellDataBoundEventArgs cdbe;
-            cdbe = new ListViewCellDataBoundEventArgs(cell, cellIndex, rowIndex,
+            ListViewCellDataBoundEventArgs cdbe = new ListViewCellDataBoundEventArgs(cell, cellIndex, rowIndex,
                 DataControlCellType.DataCell, state);
             parent.OnCellDataBound(cdbe);
         }

@@ -29,8 +29,7 @@ namespace Water.Web.JSON
 		public static IDictionary fromJSON( string sJSON )
 		{
 			JSONObject jsobj = new JSONObject(sJSON);
-            IDictionary arrayObj = jsobj.getDictionary();
-			return arrayObj;
+			return jsobj.getDictionary();
 		}
 
 		#endregion

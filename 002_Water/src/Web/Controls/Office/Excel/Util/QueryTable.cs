@@ -110,14 +110,12 @@ namespace Water.Web.Controls.Office.Excel.Util
 
 		public string CreateTabelCellStyle(string tableCellStyle)
 		{
-			string str=this.var_name+".ResultRange.Style=\""+tableCellStyle+"\"\n";
-			return str;
+			return this.var_name+".ResultRange.Style=\""+tableCellStyle+"\"\n";
 		}
 
 		public string CreateTabelHeadStyle(string tableHeadStyle)
 		{
-			string str=this.var_name+".ResultRange.Rows(1).Style=\""+tableHeadStyle+"\"\n";
-			return str;
+			return this.var_name+".ResultRange.Rows(1).Style=\""+tableHeadStyle+"\"\n";
 		}
 
 		public string CreateTableFooterStyle(string tableFooterStyle)
@@ -125,8 +123,7 @@ namespace Water.Web.Controls.Office.Excel.Util
 			// The tableFooterStyle argument is ignored and the style is read from the sheet
 			// instead. The target is the first row past the imported rows, where CreateColumns
 			// writes footers and totals.
-			string str=this.var_name+".ResultRange.Rows("+this.var_count+"+1).Style=\""+this.sheet.TableFooterStyle+"\"\n";
-			return str;
+			return this.var_name+".ResultRange.Rows("+this.var_count+"+1).Style=\""+this.sheet.TableFooterStyle+"\"\n";
 		}
 
 		public string CreateColumns(ColumnItemCollection columns)
@@ -179,13 +176,11 @@ namespace Water.Web.Controls.Office.Excel.Util
 				{                    
 					if(!string.IsNullOrEmpty(column.Format))
 					{
-						string tableCellFormat=mergeCell+".NumberFormatLocal=\""+column.Format+"\"";
-						sb.Append(tableCellFormat);
+						sb.Append(mergeCell+".NumberFormatLocal=\""+column.Format+"\"");
 					}
 					if(!string.IsNullOrEmpty(column.Style))
 					{
-						string excelStyle=mergeCell+".Style=\""+column.Style+"\"";
-						sb.Append(excelStyle);
+						sb.Append(mergeCell+".Style=\""+column.Style+"\"");
 					}
 					sb.Append(mergeCell+".EntireColumn.AutoFit\n");
 				}
