@@ -1222,7 +1222,7 @@ namespace Water.DA
                 StringBuilder sbInfo = new StringBuilder();
                 // A typical line is "SQL:select ... from X   PARAMETERS:[@a=1,@b=2]". The
                 // parameter block is omitted when the command has none.
-                string sbSQL = "SQL:" + comm.CommandText;
+                string sqlText = "SQL:" + comm.CommandText;
                 int parametersL = comm.Parameters.Count;
                 if (parametersL > 0)
                 {
@@ -1241,7 +1241,7 @@ namespace Water.DA
                     sbInfo.Append("]");
 
                 }
-                log.Info(sbSQL + sbInfo.ToString());
+                log.Info(sqlText + sbInfo.ToString());
             }
         }
         private static Exception ThrowException(DbConnection connection, DbCommand comm, Exception ex)

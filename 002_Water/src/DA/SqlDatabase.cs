@@ -49,8 +49,8 @@ namespace Water.DA
                 throw new Exception(string.Format(ExceptionResource.ExceptionSoftExpress));
             int startRow = (startRowIndex + 1);
             int endRow = (startRowIndex + pageSize);
-            string strSqlTotalCount = "SELECT * FROM (SELECT ROW_NUMBER() OVER (ORDER BY " + sortExpress + ")  AS rownum,* FROM (" + sql + ") T1) T2 WHERE T2.rownum BETWEEN " + startRow.ToString() + " AND  " + endRow.ToString();
-            return strSqlTotalCount;
+            string pagerSql = "SELECT * FROM (SELECT ROW_NUMBER() OVER (ORDER BY " + sortExpress + ")  AS rownum,* FROM (" + sql + ") T1) T2 WHERE T2.rownum BETWEEN " + startRow.ToString() + " AND  " + endRow.ToString();
+            return pagerSql;
         }
 
         public override string CreatePageSql(string tableViewOrSql, string fields, int startRowIndex, int pageSize, string sortExpress,bool isSql)
@@ -59,13 +59,13 @@ namespace Water.DA
                 throw new Exception(string.Format(ExceptionResource.ExceptionSoftExpress));
             int startRow = (startRowIndex );
             int endRow = (startRowIndex + pageSize-1);
-            string strSqlTotalCount = "";
+            string pagerSql = "";
             string PagerFields= (string.IsNullOrEmpty(fields ))?"*": fields;
             if (isSql )
-                strSqlTotalCount = "SELECT ROWINDEX," + PagerFields + " FROM (SELECT ROW_NUMBER() OVER (ORDER BY " + sortExpress + ")  AS ROWINDEX,* FROM (" + tableViewOrSql + ") T1) T2 WHERE T2.ROWINDEX BETWEEN " + startRow.ToString() + " AND  " + endRow.ToString();
+                pagerSql = "SELECT ROWINDEX," + PagerFields + " FROM (SELECT ROW_NUMBER() OVER (ORDER BY " + sortExpress + ")  AS ROWINDEX,* FROM (" + tableViewOrSql + ") T1) T2 WHERE T2.ROWINDEX BETWEEN " + startRow.ToString() + " AND  " + endRow.ToString();
             else            
-                strSqlTotalCount = "SELECT * FROM (SELECT ROW_NUMBER() OVER (ORDER BY " + sortExpress + ")  AS ROWINDEX," + PagerFields + " FROM " + tableViewOrSql + ") T1 WHERE T1.ROWINDEX BETWEEN " + startRow.ToString() + " AND  " + endRow.ToString();            
-            return strSqlTotalCount;
+                pagerSql = "SELECT * FROM (SELECT ROW_NUMBER() OVER (ORDER BY " + sortExpress + ")  AS ROWINDEX," + PagerFields + " FROM " + tableViewOrSql + ") T1 WHERE T1.ROWINDEX BETWEEN " + startRow.ToString() + " AND  " + endRow.ToString();            
+            return pagerSql;
         }
 
         public override string CreatePagerSql( string sql, int startRowIndex, int pageSize, string sortExpress )
@@ -74,10 +74,10 @@ namespace Water.DA
                 throw new Exception( string.Format( ExceptionResource.ExceptionSoftExpress ) );
             int startRow = ( startRowIndex + 1 );
             int endRow = ( startRowIndex + pageSize );
-            string strSqlTotalCount = "";
-            strSqlTotalCount = "SELECT P2.* FROM " +
+            string pagerSql = "";
+            pagerSql = "SELECT P2.* FROM " +
                                 "( SELECT ROW_NUMBER() OVER (ORDER BY " + sortExpress.ToUpper() + ")  AS ROWINDEX,* FROM (" + sql + ") P1) P2 WHERE P2.ROWINDEX BETWEEN " + startRow.ToString() + " AND  " + endRow.ToString();
-            return strSqlTotalCount;
+            return pagerSql;
         }
         public override int GetDbType( Type type )
         {
